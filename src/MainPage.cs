@@ -24,6 +24,7 @@ namespace ParksSeasons
 			layout.SetBackgroundColor(AppDelegate.BackgroundBrush);
 			layout.AddView(new TitleBar(this, Title, false));
 			AddPageButton(layout, "Instructions", typeof(InstructionsPage));
+			AddPageButton(layout, "More Puzzles", typeof(MorePuzzlesPage));
 			AddPageButton(layout, "Info", typeof(InfoPage));
 
 			if (!AppDelegate.AskedAboutMusic)
