@@ -51,6 +51,18 @@ namespace ParksSeasons
 		}
 	}
 
+	internal static class NavigationHelpers
+	{
+		internal static void OpenRulesPage(Context context, GameType gameType, string overrideTextFile, string overrideImageFile)
+		{
+			var intent = new Intent(context, typeof(RulesPage));
+			intent.PutExtra("GameType", (int)gameType);
+			intent.PutExtra("overrideTextFile", overrideTextFile);
+			intent.PutExtra("overrideImageFile", overrideImageFile);
+			context.StartActivity(intent);
+		}
+	}
+
 	/// <summary>
 	/// Sizes from the display; values given for a 1080 x 1920 screen are scaled to the real one.
 	/// </summary>

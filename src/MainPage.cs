@@ -23,6 +23,7 @@ namespace ParksSeasons
 			var layout = FindViewById<LinearLayout>(Resource.Id.basepage_LinearLayout);
 			layout.SetBackgroundColor(AppDelegate.BackgroundBrush);
 			layout.AddView(new TitleBar(this, Title, false));
+			AddPageButton(layout, "Puzzles", typeof(PuzzleListPage));
 			AddPageButton(layout, "Instructions", typeof(InstructionsPage));
 			AddPageButton(layout, "More Puzzles", typeof(MorePuzzlesPage));
 			AddPageButton(layout, "Info", typeof(InfoPage));

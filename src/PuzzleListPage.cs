@@ -29,9 +29,8 @@ namespace ParksSeasons
             // Starts at -1 so the first game always opens a header; a header is added only when
             // the set changes, so games of one set must be adjacent in visible order.
             int currentPuzzleSet = -1;
-            // Shows exactly the first seven visible games; a game added past index 6 will not
-            // appear here.
-            for (int i = 0; i < 7; i++)
+            // Shows every game, in visible order.
+            for (int i = 0; i < System.Enum.GetValues(typeof(GameType)).Length; i++)
             {
                 var gameType = GameTypeHelper.GetGameByVisibleIndex(i);
                 var info = new GameTypeInfo(gameType);

@@ -24,12 +24,19 @@ namespace ParksSeasons.Tests
 			Device.Launch(typeof(MainPage).Assembly);
 		}
 
-		/// <summary>The number that the screen gives the view or dialog button showing text.</summary>
+		/// <summary>The number of the view or dialog button that shows text, or of the row that holds it.</summary>
 		protected static int Number(string text)
 		{
-			var match = Regex.Match(Device.Screen(), @"\[(\d+)\] [^\[\n]*" + Regex.Escape(text));
-			Assert.True(match.Success, text + " is not on the screen:\n" + Device.Screen());
-			return int.Parse(match.Groups[1].Value);
+			var lines = Device.Screen().Split('\n');
+			int i = Array.FindIndex(lines, line => line.Contains(text));
+			Assert.True(i >= 0, text + " is not on the screen:\n" + Device.Screen());
+			var match = Regex.Match(lines[i], @"\[(\d+)\] [^\[]*" + Regex.Escape(text));
+			for (int indent = lines[i].Length - lines[i].TrimStart().Length; !match.Success; i--)
+			{
+				match = Regex.Match(lines[i - 1], @"^( *)\[(\d+)\]");
+				match = match.Groups[1].Length < indent ? match : Match.Empty;
+			}
+			return int.Parse(match.Groups[match.Groups.Count - 1].Value);
 		}
 
 		protected static void TapOn(string text) => Device.Tap(Number(text));
