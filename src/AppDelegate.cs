@@ -1,8 +1,18 @@
+using System;
 using Android.Content;
 using Android.Graphics;
 
 namespace ParksSeasons
 {
+	internal static class AllColoursHelper
+	{
+		internal static Color BackgroundBrush => AppDelegate.BackgroundBrush;
+
+		internal static int[] DividerColors = { Color.DarkGray.ToArgb(), Color.Gray.ToArgb(), Color.DarkGray.ToArgb() };
+
+		internal static string[] ParksThemeNames = { "Classic", "Garden", "Forest", "Seaside" };
+	}
+
 	/// <summary>
 	/// App-wide settings, kept in SharedPreferences, and the colours that follow them.
 	/// </summary>
@@ -24,6 +34,11 @@ namespace ParksSeasons
 		internal static int ClickSound;
 		internal static int CurrentParksTheme;
 		internal static int AccentBrushIndex;
+
+		/// <summary>
+		/// The number of solved levels of each GameType, counted by the game board.
+		/// </summary>
+		internal static int[] SolvedLevels = new int[Enum.GetValues(typeof(GameType)).Length];
 
 		/// <summary>
 		/// The notes colours; AccentBrushIndex picks one.
@@ -53,6 +68,10 @@ namespace ParksSeasons
 			ClickSound = settings.GetInt(nameof(ClickSound), 1);
 			CurrentParksTheme = settings.GetInt(nameof(CurrentParksTheme), 0);
 			AccentBrushIndex = settings.GetInt(nameof(AccentBrushIndex), 0);
+			for (int i = 0; i < SolvedLevels.Length; i++)
+			{
+				SolvedLevels[i] = settings.GetInt(nameof(SolvedLevels) + (GameType)i, 0);
+			}
 
 			SoundHelpers.PreloadSounds();
 			ImageHelper.LoadImages(context);
@@ -75,6 +94,10 @@ namespace ParksSeasons
 			editor.PutInt(nameof(ClickSound), ClickSound);
 			editor.PutInt(nameof(CurrentParksTheme), CurrentParksTheme);
 			editor.PutInt(nameof(AccentBrushIndex), AccentBrushIndex);
+			for (int i = 0; i < SolvedLevels.Length; i++)
+			{
+				editor.PutInt(nameof(SolvedLevels) + (GameType)i, SolvedLevels[i]);
+			}
 			editor.Commit();
 		}
 	}

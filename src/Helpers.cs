@@ -53,6 +53,11 @@ namespace ParksSeasons
 
 	internal static class NavigationHelpers
 	{
+		internal static void GoToGameServicesPage(Context context)
+		{
+			context.StartActivity(new Intent(context, typeof(GameServicesPage)));
+		}
+
 		internal static void OpenRulesPage(Context context, GameType gameType, string overrideTextFile, string overrideImageFile)
 		{
 			var intent = new Intent(context, typeof(RulesPage));
