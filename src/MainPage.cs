@@ -25,6 +25,7 @@ namespace ParksSeasons
 			layout.AddView(new TitleBar(this, Title, false));
 			AddPageButton(layout, "Puzzles", typeof(PuzzleListPage));
 			AddPageButton(layout, "Instructions", typeof(InstructionsPage));
+			AddPageButton(layout, "Settings", typeof(SettingsPage));
 			AddPageButton(layout, "More Puzzles", typeof(MorePuzzlesPage));
 			AddPageButton(layout, "Info", typeof(InfoPage));
 

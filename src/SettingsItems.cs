@@ -1,5 +1,6 @@
 using System;
 using Android.Content;
+using Android.Graphics;
 using Android.Views;
 using Android.Widget;
 
@@ -100,5 +101,112 @@ namespace ParksSeasons
 			get { return checkBox.Checked; }
 			set { checkBox.Checked = value; }
 		}
+	}
+
+	class SettingsListViewHeaderItem : SettingsListViewBaseItem
+	{
+		public SettingsListViewHeaderItem(Context context) : base(context)
+		{
+			SetBackgroundColor(AppDelegate.SubtleBrush);
+		}
+	}
+
+	/// <summary>
+	/// A row with a SeekBar from 0 to 100; ValueChanged is raised when the user moves it.
+	/// </summary>
+	class SettingsListViewSliderItem : SettingsListViewBaseItem
+	{
+		readonly SeekBar seekBar;
+
+		public event EventHandler ValueChanged;
+
+		public SettingsListViewSliderItem(Context context) : base(context)
+		{
+			seekBar = new SeekBar(context);
+			seekBar.Max = 100;
+			seekBar.ProgressChanged += (sender, e) =>
+			{
+				if (e.FromUser)
+				{
+					ValueChanged?.Invoke(this, EventArgs.Empty);
+				}
+			};
+			AddView(seekBar);
+		}
+
+		public int PercentValue
+		{
+			get { return seekBar.Progress; }
+			set { seekBar.Progress = value; }
+		}
+	}
+
+	/// <summary>
+	/// A row whose button shows the selected choice; a tap selects the next one, after the last the first, and
+	/// raises ButtonClicked.
+	/// </summary>
+	abstract class SettingsListViewCycleItem : SettingsListViewBaseItem
+	{
+		protected readonly Button button;
+		int selectedIndex;
+
+		public event EventHandler ButtonClicked;
+
+		protected SettingsListViewCycleItem(Context context) : base(context)
+		{
+			button = new Button(context);
+			button.Click += (sender, e) =>
+			{
+				SelectedIndex = (SelectedIndex + 1) % Count;
+				ButtonClicked?.Invoke(this, EventArgs.Empty);
+			};
+			AddView(button);
+		}
+
+		public int SelectedIndex
+		{
+			get { return selectedIndex; }
+			set { selectedIndex = value; Show(value); }
+		}
+
+		protected abstract int Count { get; }
+
+		protected abstract void Show(int index);
+	}
+
+	class SettingsListViewCycleColourItem : SettingsListViewCycleItem
+	{
+		readonly Color[] colours;
+
+		public SettingsListViewCycleColourItem(Context context, Color[] colours) : base(context)
+		{
+			this.colours = colours;
+			SelectedIndex = 0;
+		}
+
+		protected override int Count => colours.Length;
+
+		protected override void Show(int index) => button.SetBackgroundColor(colours[index]);
+	}
+
+	class SettingsListViewCycleTextItem : SettingsListViewCycleItem
+	{
+		string[] texts;
+
+		public SettingsListViewCycleTextItem(Context context, string[] texts, int id) : base(context)
+		{
+			button.Id = id;
+			Setup(texts, 0);
+		}
+
+		public void Setup(string[] texts, int selectedIndex)
+		{
+			this.texts = texts;
+			SelectedIndex = selectedIndex;
+		}
+
+		protected override int Count => texts.Length;
+
+		protected override void Show(int index) => button.Text = texts[index];
 	}
 }

@@ -80,12 +80,12 @@ namespace ParksSeasons
             layout.AddView(titleBar);
 
             listView = new SettingsListView(this);
+            listView.NoScreenTimeoutChanged += SettingsPage_NoScreenTimeoutChanged;
             layout.AddView(listView);
         }
 
         /// <summary>
-        /// Applies or clears keep-screen-on on this window to match the setting. Nothing in this
-        /// class subscribes it.
+        /// Applies or clears keep-screen-on on this window to match the setting.
         /// </summary>
         void SettingsPage_NoScreenTimeoutChanged(object sender, EventArgs e)
         {
@@ -126,6 +126,8 @@ namespace ParksSeasons
                 SettingsItem.SettingType.Separator, SettingsItem.SettingType.SectionHeader, SettingsItem.SettingType.Item, SettingsItem.SettingType.Item, SettingsItem.SettingType.Item, SettingsItem.SettingType.Item 
             };
 
+            public event EventHandler NoScreenTimeoutChanged;
+
             public SettingsListView(Context context) : base(context)
             {
                 this.SetBackgroundColor(AllColoursHelper.BackgroundBrush);
@@ -150,7 +152,9 @@ namespace ParksSeasons
                 items[parksLandscapesIndex].ImageFile = OtherGame.OtherGames[LogicGameType.ParksLandscapes].AppIconFile;
                 items[tcIndex].ImageFile = OtherGame.OtherGames[LogicGameType.TownAndCountry].AppIconFile;
 
-                Adapter = new SettingsAdapter(context, items);
+                var adapter = new SettingsAdapter(context, items);
+                adapter.NoScreenTimeoutChanged += (sender, e) => NoScreenTimeoutChanged(sender, e);
+                Adapter = adapter;
 
                 // Not used; the divider takes its colours from AllColoursHelper.DividerColors.
                 int[] colors = new int[3] { Color.DarkGray.ToArgb(), Color.Blue.ToArgb(), Color.DarkGray.ToArgb() };
@@ -172,6 +176,8 @@ namespace ParksSeasons
                 /// value back as if the user had changed it.
                 /// </summary>
                 private bool ignoreChecks = false;
+
+                public event EventHandler NoScreenTimeoutChanged;
 
                 public SettingsAdapter(Context context, SettingsItem[] items)
                     : base(context, -1, -1, items)
@@ -429,6 +435,7 @@ namespace ParksSeasons
                     else if (item.Index == noLockscreenIndex)
                     {
                         AppDelegate.NoLockscreenTimeout = item.Checked;
+                        NoScreenTimeoutChanged(this, null);
                     }
                     else if (item.Index == invertTapIndex)
                     {

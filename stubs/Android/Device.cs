@@ -251,7 +251,7 @@ namespace StandIn
 			{
 				text += " " + bar.Progress + "/" + bar.Max;
 			}
-			if (view.GetType() == typeof(View) && view.Background is ColorDrawable colour)
+			if (view.GetType() == typeof(Button) && view.Background is ColorDrawable colour)
 			{
 				text += " colour " + colour.Color;
 			}

@@ -24,7 +24,7 @@ namespace ParksSeasons.Tests
 			Device.Launch(typeof(MainPage).Assembly);
 		}
 
-		/// <summary>The number of the view or dialog button that shows text, or of the row that holds it.</summary>
+		/// <summary>The number of the view or dialog button that shows text, or of the nearest numbered view that holds it.</summary>
 		protected static int Number(string text)
 		{
 			var lines = Device.Screen().Split('\n');
@@ -33,10 +33,14 @@ namespace ParksSeasons.Tests
 			var match = Regex.Match(lines[i], @"\[(\d+)\] [^\[]*" + Regex.Escape(text));
 			for (int indent = lines[i].Length - lines[i].TrimStart().Length; !match.Success; i--)
 			{
-				match = Regex.Match(lines[i - 1], @"^( *)\[(\d+)\]");
-				match = match.Groups[1].Length < indent ? match : Match.Empty;
+				int lineIndent = lines[i - 1].Length - lines[i - 1].TrimStart().Length;
+				if (lineIndent < indent)
+				{
+					indent = lineIndent;
+					match = Regex.Match(lines[i - 1], @"^ *\[(\d+)\]");
+				}
 			}
-			return int.Parse(match.Groups[match.Groups.Count - 1].Value);
+			return int.Parse(match.Groups[1].Value);
 		}
 
 		protected static void TapOn(string text) => Device.Tap(Number(text));
