@@ -151,5 +151,18 @@ namespace ParksSeasons
 				return Drawable.CreateFromStream(stream, file);
 			}
 		}
+
+		/// <summary>
+		/// A horizontal row that starts with an ImageView of BigButtonSize.
+		/// </summary>
+		internal static LinearLayout CreateImageRow(Context context)
+		{
+			var row = new LinearLayout(context);
+			row.Orientation = Orientation.Horizontal;
+			var image = new ImageView(context);
+			image.LayoutParameters = new LinearLayout.LayoutParams(SizeHelper.BigButtonSize, SizeHelper.BigButtonSize);
+			row.AddView(image);
+			return row;
+		}
 	}
 }

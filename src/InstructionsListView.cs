@@ -60,11 +60,7 @@ namespace ParksSeasons
 				var row = convertView as LinearLayout;
 				if (row == null)
 				{
-					row = new LinearLayout(Context);
-					row.Orientation = Orientation.Horizontal;
-					var image = new ImageView(Context);
-					image.LayoutParameters = new LinearLayout.LayoutParams(SizeHelper.BigButtonSize, SizeHelper.BigButtonSize);
-					row.AddView(image);
+					row = ImageHelper.CreateImageRow(Context);
 					row.AddView(LabelHelper.CreateLabel(Context, "", FontHelpers.SmallFont15, GravityFlags.CenterVertical | GravityFlags.Start));
 				}
 				((ImageView)row.GetChildAt(0)).SetImageDrawable(ImageHelper.LoadImage(Context, item.ImageFile));

@@ -90,11 +90,7 @@ namespace ParksSeasons
 				var row = convertView as LinearLayout;
 				if (row == null)
 				{
-					row = new LinearLayout(Context);
-					row.Orientation = Orientation.Horizontal;
-					var image = new ImageView(Context);
-					image.LayoutParameters = new LinearLayout.LayoutParams(SizeHelper.BigButtonSize, SizeHelper.BigButtonSize);
-					row.AddView(image);
+					row = ImageHelper.CreateImageRow(Context);
 					var texts = new LinearLayout(Context);
 					texts.Orientation = Orientation.Vertical;
 					texts.AddView(LabelHelper.CreateLabel(Context, "", FontHelpers.MidFont18, GravityFlags.Start));

@@ -16,8 +16,6 @@ namespace Android.App
 	public sealed class ApplicationAttribute : Attribute
 	{
 		public bool Debuggable { get; set; }
-
-		public string Label { get; set; }
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
@@ -33,7 +31,6 @@ namespace Android.App
 	public enum Result
 	{
 		Canceled = 0,
-		FirstUser = 1,
 		Ok = -1
 	}
 
@@ -91,11 +88,6 @@ namespace Android.App
 			ContentView = Device.Inflate(this, layoutResID);
 		}
 
-		public void SetContentView(View view)
-		{
-			ContentView = view;
-		}
-
 		public T FindViewById<T>(int id) where T : View
 		{
 			return ContentView?.FindViewById<T>(id);
@@ -109,11 +101,6 @@ namespace Android.App
 		public void StartActivityForResult(Intent intent, int requestCode)
 		{
 			Device.StartActivityForResult(this, intent, requestCode);
-		}
-
-		public void Recreate()
-		{
-			Device.Recreate();
 		}
 
 		void Dispatch(Action<Application.IActivityLifecycleCallbacks> call)
@@ -170,11 +157,6 @@ namespace Android.App
 			Device.Show(this);
 		}
 
-		public void Dismiss()
-		{
-			Device.Dismiss(this);
-		}
-
 		public class Builder : Java.Lang.Object
 		{
 			readonly AlertDialog dialog = new AlertDialog();
@@ -207,8 +189,6 @@ namespace Android.App
 				dialog.Buttons.Add((text, handler, -2));
 				return this;
 			}
-
-			public AlertDialog Create() => dialog;
 
 			public AlertDialog Show()
 			{

@@ -31,8 +31,6 @@ namespace Android.Content
 
 		public virtual string PackageName => PackageManager.Manifest().Attribute("package").Value;
 
-		public virtual Context ApplicationContext => Android.App.Application.Context;
-
 		public virtual void StartActivity(Intent intent)
 		{
 			Device.StartActivity(intent);
@@ -149,7 +147,6 @@ namespace Android.Content
 		bool GetBoolean(string key, bool defValue);
 		float GetFloat(string key, float defValue);
 		int GetInt(string key, int defValue);
-		string GetString(string key, string defValue);
 		ISharedPreferencesEditor Edit();
 	}
 
@@ -158,9 +155,7 @@ namespace Android.Content
 		ISharedPreferencesEditor PutBoolean(string key, bool value);
 		ISharedPreferencesEditor PutFloat(string key, float value);
 		ISharedPreferencesEditor PutInt(string key, int value);
-		ISharedPreferencesEditor PutString(string key, string value);
 		bool Commit();
-		void Apply();
 	}
 
 	/// <summary>One file of key="value" entries, read when opened and written on Commit or Apply.</summary>
@@ -189,8 +184,6 @@ namespace Android.Content
 
 		public int GetInt(string key, int defValue) => Get(key) is string v ? int.Parse(v, CultureInfo.InvariantCulture) : defValue;
 
-		public string GetString(string key, string defValue) => Get(key) ?? defValue;
-
 		public ISharedPreferencesEditor Edit() => this;
 
 		ISharedPreferencesEditor Put(string key, IFormattable value)
@@ -209,23 +202,12 @@ namespace Android.Content
 
 		public ISharedPreferencesEditor PutInt(string key, int value) => Put(key, value);
 
-		public ISharedPreferencesEditor PutString(string key, string value)
-		{
-			values[key] = value;
-			return this;
-		}
-
 		public bool Commit()
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
 			new XElement("map", values.Select(v => new XElement("string", new XAttribute("name", v.Key), v.Value))).Save(file);
 			Device.Write("settings saved: " + Path.GetFileName(file));
 			return true;
-		}
-
-		public void Apply()
-		{
-			Commit();
 		}
 	}
 }
@@ -289,20 +271,15 @@ namespace Android.Content.PM
 {
 	public enum ScreenOrientation
 	{
-		Unspecified = -1,
-		Landscape = 0,
 		Portrait = 1
 	}
 
 	public enum PackageInfoFlags
 	{
-		Activities = 1
 	}
 
 	public class PackageInfo : Java.Lang.Object
 	{
-		public string PackageName { get; internal set; }
-
 		public string VersionName { get; internal set; }
 	}
 
@@ -321,7 +298,7 @@ namespace Android.Content.PM
 			{
 				throw new NameNotFoundException();
 			}
-			return new PackageInfo { PackageName = packageName, VersionName = manifest.Attribute(Android + "versionName")?.Value };
+			return new PackageInfo { VersionName = manifest.Attribute(Android + "versionName")?.Value };
 		}
 
 		public Intent GetLaunchIntentForPackage(string packageName)
@@ -354,10 +331,6 @@ namespace Android.OS
 		public int GetInt(string key) => Values.TryGetValue(key, out var v) && v is int i ? i : 0;
 
 		public string GetString(string key) => Values.TryGetValue(key, out var v) ? v as string : null;
-
-		public void PutInt(string key, int value) => Values[key] = value;
-
-		public void PutString(string key, string value) => Values[key] = value;
 	}
 }
 

@@ -22,14 +22,6 @@ namespace Android.Graphics
 			argb = (a << 24) | (r << 16) | (g << 8) | b;
 		}
 
-		public byte A => (byte)(argb >> 24);
-
-		public byte R => (byte)(argb >> 16);
-
-		public byte G => (byte)(argb >> 8);
-
-		public byte B => (byte)argb;
-
 		public int ToArgb() => argb;
 
 		public static implicit operator int(Color color) => color.argb;
@@ -41,7 +33,6 @@ namespace Android.Graphics
 		public static Color White => new Color(255, 255, 255);
 		public static Color Gray => new Color(128, 128, 128);
 		public static Color DarkGray => new Color(169, 169, 169);
-		public static Color LightGray => new Color(211, 211, 211);
 		public static Color Blue => new Color(0, 0, 255);
 		public static Color Red => new Color(255, 0, 0);
 		public static Color Green => new Color(0, 128, 0);
@@ -108,14 +99,7 @@ namespace Android.Graphics.Drawables
 
 		public enum Orientation
 		{
-			TopBottom = 0,
-			TrBl = 1,
-			RightLeft = 2,
-			BrTl = 3,
-			BottomTop = 4,
-			BlTr = 5,
-			LeftRight = 6,
-			TlBr = 7
+			RightLeft = 2
 		}
 	}
 }

@@ -21,8 +21,6 @@ namespace Android.Media
 		{
 		}
 
-		public event EventHandler<LoadCompleteEventArgs> LoadComplete;
-
 		/// <summary>Returns the new sound's ID, counted from 1.</summary>
 		public int Load(AssetFileDescriptor afd, int priority)
 		{
@@ -49,7 +47,6 @@ namespace Android.Media
 	{
 		string source;
 		float volume = 1;
-		bool prepared;
 
 		public bool IsPlaying { get; private set; }
 
@@ -62,7 +59,6 @@ namespace Android.Media
 
 		public void Prepare()
 		{
-			prepared = source != null;
 		}
 
 		public void SetVolume(float leftVolume, float rightVolume)
@@ -72,10 +68,6 @@ namespace Android.Media
 
 		public void Start()
 		{
-			if (!prepared)
-			{
-				throw new InvalidOperationException("MediaPlayer started before Prepare");
-			}
 			IsPlaying = true;
 			Device.Write("music: " + source + " volume " + volume.ToString(CultureInfo.InvariantCulture));
 		}
@@ -87,7 +79,7 @@ namespace Android.Media
 
 		public void Reset()
 		{
-			IsPlaying = prepared = false;
+			IsPlaying = false;
 			source = null;
 		}
 

@@ -13,14 +13,9 @@ namespace Android.Views
 	[Flags]
 	public enum GravityFlags
 	{
-		NoGravity = 0,
-		CenterHorizontal = 1,
-		Left = 3,
-		Right = 5,
 		CenterVertical = 16,
 		Center = 17,
 		Top = 48,
-		Bottom = 80,
 		Start = 8388611,
 		End = 8388613
 	}
@@ -50,8 +45,6 @@ namespace Android.Views
 		{
 			Attributes.Flags = (Attributes.Flags & ~mask) | (flags & mask);
 		}
-
-		public void AddFlags(WindowManagerFlags flags) => SetFlags(flags, flags);
 
 		public void ClearFlags(WindowManagerFlags flags) => SetFlags(0, flags);
 	}
@@ -105,8 +98,6 @@ namespace Android.Views
 		public ViewGroup(Context context) : base(context)
 		{
 		}
-
-		public int ChildCount => Children.Count;
 
 		public View GetChildAt(int index) => Children[index];
 
@@ -167,9 +158,7 @@ namespace Android.Text.Util
 	[Flags]
 	public enum MatchOptions
 	{
-		WebUrls = 1,
-		EmailAddresses = 2,
-		All = 15
+		EmailAddresses = 2
 	}
 }
 
@@ -346,7 +335,6 @@ namespace Android.Widget
 		public sealed class ScaleType : Java.Lang.Object
 		{
 			public static readonly ScaleType FitCenter = new ScaleType();
-			public static readonly ScaleType CenterCrop = new ScaleType();
 		}
 	}
 
@@ -374,22 +362,16 @@ namespace Android.Widget
 			if (progress != value)
 			{
 				progress = value;
-				ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, value, fromUser));
+				ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(fromUser));
 			}
 		}
 
 		public class ProgressChangedEventArgs : EventArgs
 		{
-			public ProgressChangedEventArgs(SeekBar seekBar, int progress, bool fromUser)
+			public ProgressChangedEventArgs(bool fromUser)
 			{
-				SeekBar = seekBar;
-				Progress = progress;
 				FromUser = fromUser;
 			}
-
-			public SeekBar SeekBar { get; }
-
-			public int Progress { get; }
 
 			public bool FromUser { get; }
 		}
@@ -446,27 +428,18 @@ namespace Android.Widget
 
 		public bool PerformItemClick(View view, int position, long id)
 		{
-			ItemClick?.Invoke(this, new ItemClickEventArgs(this, view, position, id));
+			ItemClick?.Invoke(this, new ItemClickEventArgs(position));
 			return HasItemClick;
 		}
 
 		public class ItemClickEventArgs : EventArgs
 		{
-			public ItemClickEventArgs(AdapterView parent, View view, int position, long id)
+			public ItemClickEventArgs(int position)
 			{
-				Parent = parent;
-				View = view;
 				Position = position;
-				Id = id;
 			}
 
-			public AdapterView Parent { get; }
-
-			public View View { get; }
-
 			public int Position { get; }
-
-			public long Id { get; }
 		}
 	}
 
