@@ -27,7 +27,7 @@ if (args.Length > 0)
 {
 	// Starts the named activity on top with its extras, as a link into the app would.
 	var intent = new Intent(Application.Context, app.GetTypes().Single(t => t.Name == args[0]));
-	for (int i = 1; i + 2 < args.Length + 1; i += 3)
+	for (int i = 1; i + 2 < args.Length; i += 3)
 	{
 		if (args[i] == "--ei")
 		{
