@@ -132,8 +132,11 @@ namespace ParksSeasons
 	{
 		internal static Dictionary<ImageType, Drawable> Images = new Dictionary<ImageType, Drawable>();
 
+		static readonly Dictionary<string, Drawable> loaded = new Dictionary<string, Drawable>();
+
 		internal static void LoadImages(Context context)
 		{
+			loaded.Clear();
 			foreach (ImageType imageType in Enum.GetValues(typeof(ImageType)))
 			{
 				Images[imageType] = LoadImage(context, imageType.ToString());
@@ -141,15 +144,21 @@ namespace ParksSeasons
 		}
 
 		/// <summary>
-		/// An image from Assets/Images; a name without an extension is a .png file.
+		/// An image from Assets/Images, read once until LoadImages runs again; a name without an extension is a
+		/// .png file.
 		/// </summary>
 		internal static Drawable LoadImage(Context context, string imageFile)
 		{
 			var file = "Images/" + (Path.HasExtension(imageFile) ? imageFile : imageFile + ".png");
-			using (var stream = context.Assets.Open(file))
+			if (!loaded.TryGetValue(file, out var image))
 			{
-				return Drawable.CreateFromStream(stream, file);
+				using (var stream = context.Assets.Open(file))
+				{
+					image = Drawable.CreateFromStream(stream, file);
+				}
+				loaded[file] = image;
 			}
+			return image;
 		}
 
 		/// <summary>
