@@ -27,21 +27,25 @@ namespace ParksSeasons
 
 		internal abstract class MenuContent : IMenuItemsType
 		{
-			public string Name { get; protected set; }
+			protected MenuContent(string name, string description, Drawable image)
+			{
+				Name = name;
+				Description = description;
+				Image = image;
+			}
 
-			public string Description { get; protected set; }
+			public string Name { get; }
 
-			public Drawable Image { get; protected set; }
+			public string Description { get; }
+
+			public Drawable Image { get; }
 		}
 
 		internal class MenuContentItem : MenuContent
 		{
-			public MenuContentItem(GameType gameType, string name, string description, Drawable image)
+			public MenuContentItem(GameType gameType, string name, string description, Drawable image) : base(name, description, image)
 			{
 				GameType = gameType;
-				Name = name;
-				Description = description;
-				Image = image;
 			}
 
 			public GameType GameType { get; }
@@ -49,11 +53,8 @@ namespace ParksSeasons
 
 		internal class MenuContentLink : MenuContent
 		{
-			public MenuContentLink(string name, string description, Drawable icon, OtherGame otherGame)
+			public MenuContentLink(string name, string description, Drawable icon, OtherGame otherGame) : base(name, description, icon)
 			{
-				Name = name;
-				Description = description;
-				Image = icon;
 				OtherGame = otherGame;
 			}
 
