@@ -217,9 +217,11 @@ namespace ParksSeasons
 			gameServicesHelper.OnSignedIn += Helper_OnSignedIn;
 			gameServicesHelper.OnSignedOut += Helper_OnSignedOut;
 			
-			// Sign-in starts as soon as the page opens, and a successful sign-in also triggers a
-			// sync through Helper_OnSignedIn.
-			gameServicesHelper.SignIn();
+			// Sign-in starts as soon as the page opens when game services are in use, and a
+			// successful sign-in also triggers a sync through Helper_OnSignedIn.
+			if (AppDelegate.UseGameServices) {
+				gameServicesHelper.SignIn();
+			}
 		}
 
 		protected override void OnStop ()
@@ -323,18 +325,21 @@ namespace ParksSeasons
 		
 		void Helper_OnSignedInAchievements (object sender, EventArgs e)
 		{
-			// These follow-up handlers stay subscribed until the next item tap removes them, so a
-			// later sign-in can run them again.
+			// These follow-up handlers are one-shot: each drops itself when it runs, and a failed
+			// sign-in drops them all, so a later sign-in does not run them again.
+			gameServicesHelper.OnSignedIn -= Helper_OnSignedInAchievements;
 			GameServicesHelper.ShowAchievements(this);
 		}
 		
 		void Helper_OnSignedInLeaderboard (object sender, EventArgs e)
 		{
+			gameServicesHelper.OnSignedIn -= Helper_OnSignedInLeaderboard;
 			gameServicesHelper.ShowAllLeaderBoardsIntent();
 		}
 		
 		void Helper_OnSignedInSync (object sender, EventArgs e)
 		{
+			gameServicesHelper.OnSignedIn -= Helper_OnSignedInSync;
 			gameServicesHelper.Synchronize(this);
 		}
 		
@@ -363,6 +368,9 @@ namespace ParksSeasons
 			
 		void Helper_OnSignInFailed (object sender, EventArgs e)
 		{
+			gameServicesHelper.OnSignedIn -= Helper_OnSignedInLeaderboard;
+			gameServicesHelper.OnSignedIn -= Helper_OnSignedInAchievements;
+			gameServicesHelper.OnSignedIn -= Helper_OnSignedInSync;
 			Helpers.ShowAlert (this, "Games Services Sign in failed: " + lastResultCode.ToString(), ToastLength.Long);
 		}
 		

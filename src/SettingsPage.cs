@@ -276,9 +276,8 @@ namespace ParksSeasons
                                 }
                                 break;
                             // Both cycle-text rows share one view type, so a recycled view can
-                            // reach the other row. The handler attached here is kept, so a
-                            // click-sound view used on the theme row would still change the click
-                            // sound.
+                            // reach the other row. The handler attached here is kept, and each
+                            // handler hands a click on the other row to that row's handler.
                             case SettingsItem.SettingType.CycleText:
                                 {
                                     // A cycle-text row at any other position gets no view, and the
@@ -462,6 +461,11 @@ namespace ParksSeasons
                 void cClick_ButtonClicked(object sender, EventArgs e)
                 {
                     var item = (SettingsListViewCycleTextItem)sender;
+                    if (item.Index == parksThemeIndex)
+                    {
+                        cTheme_ButtonClicked(sender, e);
+                        return;
+                    }
                     // Plays the new sound at once as a preview before it is stored; index 0 is the
                     // "no" sound.
                     SoundHelpers.PlayClickSound(item.SelectedIndex);
@@ -471,6 +475,11 @@ namespace ParksSeasons
                 void cTheme_ButtonClicked(object sender, EventArgs e)
                 {
                     var item = (SettingsListViewCycleTextItem)sender;
+                    if (item.Index == clickIndex)
+                    {
+                        cClick_ButtonClicked(sender, e);
+                        return;
+                    }
                     AppDelegate.CurrentParksTheme = item.SelectedIndex;
                 }
             }

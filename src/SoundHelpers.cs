@@ -61,6 +61,7 @@ namespace ParksSeasons
 		{
 			if (soundPool != null)
 			{
+				soundPool.Release();
 				soundPool.Dispose();
 			}
 			soundPool = new SoundPool(10, Stream.Music, 0);
@@ -157,13 +158,21 @@ namespace ParksSeasons
 		{
 			AssetManager assets = Application.Context.Assets;
 			var descriptor = assets.OpenFd(fileName);
-			if (soundPoolOverride == null)
+			try
 			{
-				return soundPool.Load(descriptor, 1);
+				if (soundPoolOverride == null)
+				{
+					return soundPool.Load(descriptor, 1);
+				}
+				else
+				{
+					return soundPoolOverride.Load(descriptor, 1);
+				}
 			}
-			else
+			finally
 			{
-				return soundPoolOverride.Load(descriptor, 1);
+				// The pool keeps its own copy of the file descriptor, so ours is closed at once.
+				descriptor.Close();
 			}
 		}
 
@@ -217,7 +226,7 @@ namespace ParksSeasons
 				descriptor.Close();
 
 				m.Prepare();
-				m.SetVolume(1f, 1f);
+				m.SetVolume(AppDelegate.Volume, AppDelegate.Volume);
 				m.Looping = false;
 				m.Start();
 			}

@@ -38,6 +38,12 @@ namespace Android.Media
 			return soundID;
 		}
 
+		/// <summary>Frees the loaded sounds; their IDs play nothing afterwards.</summary>
+		public void Release()
+		{
+			sounds.Clear();
+		}
+
 		public class LoadCompleteEventArgs : EventArgs
 		{
 		}

@@ -75,6 +75,26 @@ namespace ParksSeasons.Tests
 		}
 
 		[Fact]
+		public void SignInFromTheCheckboxRunsNoEarlierTapsFollowUp()
+		{
+			Open();
+			Device.Answer(Result.Canceled);
+			TapOn("Check Leaderboards");
+			Device.Answer(Result.Canceled);
+			TapOn("CheckBox");
+			TapOn("CheckBox");
+			Device.Answer(Result.Ok);
+			TapOn("CheckBox");
+			TapOn("Check Achievements");
+			Device.Answer(Result.Ok);
+			TapOn("CheckBox");
+			TapOn("CheckBox");
+			TapOn("CheckBox");
+			Device.Answer(Result.Ok);
+			Assert.Equal(new[] { "outside intent: games.intent.action.SHOW_ACHIEVEMENTS" }, Device.Log.Where(line => line.StartsWith("outside intent")));
+		}
+
+		[Fact]
 		public void UseGameServicesSignsOutAndInAndIsKept()
 		{
 			Open();
@@ -87,7 +107,6 @@ namespace ParksSeasons.Tests
 			Launch();
 			Open();
 			Assert.Contains("CheckBox [ ]", Device.Screen());
-			Device.Answer(Result.Canceled);
 			TapOn("CheckBox");
 			Assert.EndsWith("games.intent.action.SIGN_IN", LastLog);
 			Device.Answer(Result.Ok);

@@ -44,7 +44,7 @@ namespace ParksSeasons.Tests
 		public void SolvedMusicClipFollowsTheLevelWithQuietFireworks(GameType game, int level, string clip)
 		{
 			SoundHelpers.PlaySolvedSound(game, level);
-			Assert.Equal(new[] { "music: Sounds/" + clip + ".mp3 volume 1", "sound: Sounds/fireworks.wav volume 0.125" }, Device.Log);
+			Assert.Equal(new[] { "music: Sounds/" + clip + ".mp3 volume 0.5", "sound: Sounds/fireworks.wav volume 0.125" }, Device.Log);
 		}
 
 		[Fact]
