@@ -9,7 +9,7 @@ namespace ParksSeasons
     /// <summary>
     /// Lists the puzzles grouped by set, then the links to the other games, in one scrolling list.
     /// </summary>
-    [ActivityAttribute(Label="Puzzle List", ScreenOrientation = ScreenOrientation.Portrait)]
+    [Activity(Label="Puzzle List", ScreenOrientation = ScreenOrientation.Portrait)]
     class PuzzleListPage : CustomActivity
     {
         public PuzzleListPage()

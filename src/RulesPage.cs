@@ -11,7 +11,7 @@ namespace ParksSeasons
     /// <summary>
     /// Shows the rules of one game: a title bar, an optional picture strip, then the rule lines.
     /// </summary>
-    [ActivityAttribute(Label = "Rules Page", ScreenOrientation = ScreenOrientation.Portrait)]
+    [Activity(Label = "Rules Page", ScreenOrientation = ScreenOrientation.Portrait)]
     class RulesPage : CustomActivity
     {
         private RulesListView rulesListView;

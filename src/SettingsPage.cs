@@ -14,7 +14,7 @@ namespace ParksSeasons
     /// Settings screen. Each setting is a fixed position in the list, and the index constants below
     /// must match the order of the three arrays in SettingsListView.
     /// </summary>
-    [ActivityAttribute(Label = "Settings", ScreenOrientation = ScreenOrientation.Portrait)]
+    [Activity(Label = "Settings", ScreenOrientation = ScreenOrientation.Portrait)]
     class SettingsPage : Activity
     {
         SettingsListView listView;
