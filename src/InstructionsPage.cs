@@ -101,7 +101,6 @@ namespace ParksSeasons
 			// Only rows built as ItemWithLink respond to taps; other rows are ignored.
 			if (items[e.Position].ItemType == LGListViewItemType.ItemWithLink)
 			{
-				var item = (LGListViewItem)items[e.Position];
 				// Position 5 is the single-solution row, and it shows the reminder instead of
 				// opening another page.
 				if (e.Position == 5) {

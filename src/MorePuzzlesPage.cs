@@ -27,9 +27,6 @@ namespace ParksSeasons
 			// -1 and -2 are MatchParent and WrapContent.
 			standardLayout = new LinearLayout.LayoutParams(-1, -2);
 			standardLayout.SetMargins(widthMargin, heightMargin, widthMargin, heightMargin);
-			var firstTileLayout = new LinearLayout.LayoutParams(-1, -2);
-			// firstTileLayout is built but never assigned in this method.
-			firstTileLayout.SetMargins(widthMargin, heightMargin, widthMargin, 0);
 
 			SetContentView(Resource.Layout.MorePuzzles);
 			var layout = FindViewById<LinearLayout>(Resource.Id.mainLayout);

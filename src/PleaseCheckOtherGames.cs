@@ -22,7 +22,6 @@ namespace ParksSeasons
         {
             base.OnCreate(savedInstanceState);
 
-            var margin = SizeHelper.ValueOf(10);
             // Reuses the PleaseCheckParksCantica layout, which is expected to contain a
             // LinearLayout with the id "linear".
             SetContentView(Resource.Layout.PleaseCheckParksCantica);

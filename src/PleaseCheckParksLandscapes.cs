@@ -17,7 +17,6 @@ namespace ParksSeasons
         {
             base.OnCreate(savedInstanceState);
 
-            var margin = SizeHelper.ValueOf(10);
             SetContentView(Resource.Layout.PleaseCheckParksCantica);
             layout = FindViewById<LinearLayout>(Resource.Id.linear);
             layout.SetGravity(Android.Views.GravityFlags.Center);

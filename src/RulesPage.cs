@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Widget;
 using Android.Views;
 using Android.Graphics;
-using System.Drawing;
 
 namespace ParksSeasons
 {
@@ -73,9 +72,6 @@ namespace ParksSeasons
 
             if (!string.IsNullOrEmpty(rulesImageFileName))
             {
-                // Holds the width and cell height of the picture strip but is not passed to the
-                // view.
-                var imageRect = new Rectangle(0, 0, SizeHelper.ScreenWidth, SizeHelper.RulesImageCellSize);
                 imageTableView = new RulesImageListView(this, rulesImageFileName);
                 imageTableView.LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, SizeHelper.RulesImageCellSize);
                 layout.AddView(imageTableView);

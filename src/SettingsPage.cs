@@ -156,8 +156,6 @@ namespace ParksSeasons
                 adapter.NoScreenTimeoutChanged += (sender, e) => NoScreenTimeoutChanged(sender, e);
                 Adapter = adapter;
 
-                // Not used; the divider takes its colours from AllColoursHelper.DividerColors.
-                int[] colors = new int[3] { Color.DarkGray.ToArgb(), Color.Blue.ToArgb(), Color.DarkGray.ToArgb() };
                 Divider = new GradientDrawable(GradientDrawable.Orientation.RightLeft, AllColoursHelper.DividerColors);
                 DividerHeight = 1;
             }
