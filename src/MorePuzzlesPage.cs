@@ -1,6 +1,7 @@
 using Android.App;
 using Android.Content.PM;
 using Android.Graphics.Drawables;
+using Android.Views;
 using Android.Widget;
 
 namespace ParksSeasons
@@ -24,8 +25,7 @@ namespace ParksSeasons
 			gameHeight = (SizeHelper.ScreenHeight - titleHeight - 30) / OtherGame.OtherGames.Count;
 			var widthMargin = SizeHelper.ValueOfWidth(10);
 			var heightMargin = SizeHelper.ValueOfHeight(5);
-			// -1 and -2 are MatchParent and WrapContent.
-			standardLayout = new LinearLayout.LayoutParams(-1, -2);
+			standardLayout = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
 			standardLayout.SetMargins(widthMargin, heightMargin, widthMargin, heightMargin);
 
 			SetContentView(Resource.Layout.MorePuzzles);
@@ -38,7 +38,7 @@ namespace ParksSeasons
 			viewLabel.Text = "More Free Puzzles !";
 			viewLabel.TextSize = FontHelpers.MidBigFont20;
 			viewLabel.TextColor = AppDelegate.ForegroundBrush;
-			viewLabel.LayoutParameters = new Android.Views.ViewGroup.LayoutParams(-1, titleHeight);
+			viewLabel.LayoutParameters = new Android.Views.ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, titleHeight);
 			viewLabel.SetPadding(0, 5, 0, 0);
 			layout.AddView(viewLabel);
 
@@ -78,7 +78,7 @@ namespace ParksSeasons
 			textView.TextColor = AppDelegate.ForegroundBrush;
 			textView.Text = otherGame.Name;
 			textView.TextSize = FontHelpers.MidFont18;
-			textView.LayoutParameters = new Android.Views.ViewGroup.LayoutParams(-1, -1);
+			textView.LayoutParameters = new Android.Views.ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
 			imageText.AddView(textView);
 
 			textView = new CustomTextView(this);
@@ -88,7 +88,7 @@ namespace ParksSeasons
 			textView.TextColor = AppDelegate.SubtleBrush;
 			textView.TextSize = FontHelpers.SmallFont15;
 			textView.SetPadding(0, 20, 0, 0);
-			textView.LayoutParameters = new Android.Views.ViewGroup.LayoutParams(-1, -1);
+			textView.LayoutParameters = new Android.Views.ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
 			imageText.AddView(textView); 
 			returnValue.Click += (sender, e) =>
 			{

@@ -1,5 +1,6 @@
 using Android.App;
 using Android.Content.PM;
+using Android.Views;
 using Android.Widget;
 
 namespace ParksSeasons
@@ -37,7 +38,7 @@ namespace ParksSeasons
             textView.Text = "...Enjoying Parks ?";
             textView.TextSize = FontHelpers.BigFont23;
             textView.TextColor = Android.Graphics.Color.White;
-            textView.LayoutParameters = new Android.Views.ViewGroup.LayoutParams(-1, SizeHelper.BigButtonSize * 3);
+            textView.LayoutParameters = new Android.Views.ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, SizeHelper.BigButtonSize * 3);
             layout.AddView(textView);
 
             var imageView = new CustomImageView(this);
@@ -63,7 +64,7 @@ namespace ParksSeasons
             textView.TextSize = FontHelpers.MidFont18;
             // Height 0 with weight 1 makes the text fill whatever height the title, icon and
             // button leave over.
-            LinearLayout.LayoutParams aLayout = new LinearLayout.LayoutParams(-1, 0);
+            LinearLayout.LayoutParams aLayout = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, 0);
             aLayout.Weight = 1;
             textView.LayoutParameters = aLayout;
             layout.AddView(textView);
