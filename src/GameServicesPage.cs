@@ -131,9 +131,7 @@ namespace ParksSeasons
 
 				public override int GetItemViewType (int position)
 				{
-					var listionItem = items [position];
-					int type = (int)listionItem.Type;
-					return type;
+					return (int)items [position].Type;
 				}
 
 				public override int Count {
@@ -153,7 +151,7 @@ namespace ParksSeasons
 					/// </summary>
 					public override View GetView (int position, View convertView, ViewGroup parent)
 				{
-					SettingsItem listionItem = GetItem(position);
+					SettingsItem settingsItem = GetItem(position);
 					var type = (SettingsItem.SettingType)GetItemViewType(position);
 					if(convertView == null) {
 						switch (type) {
@@ -174,7 +172,7 @@ namespace ParksSeasons
 						}
 					}
 					var item = (SettingsListViewBaseItem)convertView;
-					item.Setup (listionItem);
+					item.Setup (settingsItem);
 					// Setting Checked here may raise CheckChanged, which writes the same value
 					// back to AppDelegate.UseGameServices and fires GameServicesChanged again.
 					if (position == 6) {

@@ -64,9 +64,9 @@ namespace ParksSeasons
             textView.TextSize = FontHelpers.MidFont18;
             // Height 0 with weight 1 makes the text fill whatever height the title, icon and
             // button leave over.
-            LinearLayout.LayoutParams aLayout = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, 0);
-            aLayout.Weight = 1;
-            textView.LayoutParameters = aLayout;
+            LinearLayout.LayoutParams textLayout = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, 0);
+            textLayout.Weight = 1;
+            textView.LayoutParameters = textLayout;
             layout.AddView(textView);
 
             var yesButton = new RoundedButton(this, "Yes, please !");

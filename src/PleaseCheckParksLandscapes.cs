@@ -42,9 +42,9 @@ namespace ParksSeasons
 			text += "Please check our FREE game";
             textView.Text = text;
             textView.TextSize = FontHelpers.MidFont18;
-            LinearLayout.LayoutParams aLayout = new LinearLayout.LayoutParams(SizeHelper.AvailableScreenSize.Width, 0);
-            aLayout.Weight = 1;
-            textView.LayoutParameters = aLayout;
+            LinearLayout.LayoutParams textLayout = new LinearLayout.LayoutParams(SizeHelper.AvailableScreenSize.Width, 0);
+            textLayout.Weight = 1;
+            textView.LayoutParameters = textLayout;
             layout.AddView(textView);
 
             textView = new CustomTextView(this);
@@ -53,9 +53,9 @@ namespace ParksSeasons
             textView.Gravity = Android.Views.GravityFlags.Center;
             textView.Text = "(Opens in Play Store)";
             textView.TextSize = FontHelpers.SmallerFont12;
-            aLayout = new LinearLayout.LayoutParams(SizeHelper.AvailableScreenSize.Width, 0);
-            aLayout.Weight = 1;
-            textView.LayoutParameters = aLayout;
+            textLayout = new LinearLayout.LayoutParams(SizeHelper.AvailableScreenSize.Width, 0);
+            textLayout.Weight = 1;
+            textView.LayoutParameters = textLayout;
             layout.AddView(textView);
 
             var yesButton = new RoundedButton(this, "Yes, please !");

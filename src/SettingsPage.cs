@@ -283,13 +283,13 @@ namespace ParksSeasons
                                     if (position == clickIndex)
                                     {
                                         var newChild = new SettingsListViewCycleTextItem(Context, clickSoundNames, 100);
-                                        newChild.ButtonClicked += cClick_ButtonClicked;
+                                        newChild.ButtonClicked += clickSoundItem_ButtonClicked;
                                         convertView = newChild;
                                     }
                                     else if (position == parksThemeIndex)
                                     {
                                         var newChild = new SettingsListViewCycleTextItem(Context, AllColoursHelper.ParksThemeNames, 200);
-                                        newChild.ButtonClicked += cTheme_ButtonClicked;
+                                        newChild.ButtonClicked += parksThemeItem_ButtonClicked;
                                         convertView = newChild;
                                     }
                                 }
@@ -456,12 +456,12 @@ namespace ParksSeasons
                     }
                 }
 
-                void cClick_ButtonClicked(object sender, EventArgs e)
+                void clickSoundItem_ButtonClicked(object sender, EventArgs e)
                 {
                     var item = (SettingsListViewCycleTextItem)sender;
                     if (item.Index == parksThemeIndex)
                     {
-                        cTheme_ButtonClicked(sender, e);
+                        parksThemeItem_ButtonClicked(sender, e);
                         return;
                     }
                     // Plays the new sound at once as a preview before it is stored; index 0 is the
@@ -470,12 +470,12 @@ namespace ParksSeasons
                     AppDelegate.ClickSound = item.SelectedIndex;
                 }
 
-                void cTheme_ButtonClicked(object sender, EventArgs e)
+                void parksThemeItem_ButtonClicked(object sender, EventArgs e)
                 {
                     var item = (SettingsListViewCycleTextItem)sender;
                     if (item.Index == clickIndex)
                     {
-                        cClick_ButtonClicked(sender, e);
+                        clickSoundItem_ButtonClicked(sender, e);
                         return;
                     }
                     AppDelegate.CurrentParksTheme = item.SelectedIndex;

@@ -13,7 +13,7 @@ namespace ParksSeasons
 	public static class SoundHelpers
 	{
 		static SoundPool soundPool;
-		static MediaPlayer m = new MediaPlayer();
+		static MediaPlayer musicPlayer = new MediaPlayer();
 		static string popSound = "Sounds/67092__sunnysidesound__pop_6.wav";
 		/// <summary>
 		/// Index 0 stays null and stands for "no click sound"; indexes 1..8 are the selectable
@@ -212,23 +212,23 @@ namespace ParksSeasons
 			{
 				// A playing MediaPlayer is released and replaced before loading the next clip. An
 				// idle one is only reset.
-				if (m.IsPlaying)
+				if (musicPlayer.IsPlaying)
 				{
-					m.Stop();
-					m.Release();
-					m = new MediaPlayer();
+					musicPlayer.Stop();
+					musicPlayer.Release();
+					musicPlayer = new MediaPlayer();
 				}
-				m.Reset();
+				musicPlayer.Reset();
 				AssetFileDescriptor descriptor = Application.Context.Assets.OpenFd(url);
-				m.SetDataSource(descriptor.FileDescriptor, descriptor.StartOffset, descriptor.Length);
+				musicPlayer.SetDataSource(descriptor.FileDescriptor, descriptor.StartOffset, descriptor.Length);
 				// Closing the descriptor is done once SetDataSource has taken the file data, which
 				// happens before Prepare.
 				descriptor.Close();
 
-				m.Prepare();
-				m.SetVolume(AppDelegate.Volume, AppDelegate.Volume);
-				m.Looping = false;
-				m.Start();
+				musicPlayer.Prepare();
+				musicPlayer.SetVolume(AppDelegate.Volume, AppDelegate.Volume);
+				musicPlayer.Looping = false;
+				musicPlayer.Start();
 			}
 			catch (System.Exception e)
 			{
